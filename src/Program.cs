@@ -18,9 +18,7 @@ namespace VelbeRel
             proc.StartInfo.CreateNoWindow = true;
 
             proc.Start();
-            int pid = proc.Id;
-            Process p = Process.GetProcessById(pid);
-            p.WaitForExit();
+            proc.WaitForExit();
 
             System.Threading.Thread.Sleep(1000);
             string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
