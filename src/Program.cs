@@ -11,10 +11,10 @@ namespace VelbeRel
         {
             Process proc = new Process();
 
-            string kill = @"/FI ""WINDOWTITLE eq VelbeRel*""";
+            string arguments = @"/FI ""WINDOWTITLE eq VelbeRel*""";
 
             proc.StartInfo.FileName = "taskkill.exe";
-            proc.StartInfo.Arguments = kill;
+            proc.StartInfo.Arguments = arguments;
             proc.StartInfo.CreateNoWindow = true;
 
             proc.Start();
@@ -27,26 +27,26 @@ namespace VelbeRel
             proc.StartInfo.FileName = path + @"\viewer-win32.exe";
             if (args.Length > 0)
             {
-                kill = String.Join(" ", args);
+                arguments = String.Join(" ", args);
 
-                kill = kill.Replace(@"weasis://%24dicom%3Aclose%20--all&", @"");
-                kill = kill.Replace(@"weasis://", @"");
-                kill = kill.Replace(@"weasis:", @"");
-                kill = kill.Replace(@"&", @" ");
-                kill = kill.Replace(@"%20", @" ");
-                kill = kill.Replace(@"%24", @"$");
-                kill = kill.Replace(@"%3A", @":");
-                kill = kill.Replace(@"%3F", @"?");
-                kill = kill.Replace(@"%22/", @"");
-                kill = kill.Replace(@"%22", @"");
-                kill = kill.Replace(@"%2F", @"/");
+                arguments = arguments.Replace(@"weasis://%24dicom%3Aclose%20--all&", @"");
+                arguments = arguments.Replace(@"weasis://", @"");
+                arguments = arguments.Replace(@"weasis:", @"");
+                arguments = arguments.Replace(@"&", @" ");
+                arguments = arguments.Replace(@"%20", @" ");
+                arguments = arguments.Replace(@"%24", @"$");
+                arguments = arguments.Replace(@"%3A", @":");
+                arguments = arguments.Replace(@"%3F", @"?");
+                arguments = arguments.Replace(@"%22/", @"");
+                arguments = arguments.Replace(@"%22", @"");
+                arguments = arguments.Replace(@"%2F", @"/");
 
-                kill = kill.Replace("\"", "");
-                string trimmed = kill.TrimEnd('\\');
-                kill = kill + new string('\\', kill.Length - trimmed.Length);
-                kill = "\"" + kill + "\"";
+                arguments = arguments.Replace("\"", "");
+                string trimmed = arguments.TrimEnd('\\');
+                arguments = arguments + new string('\\', arguments.Length - trimmed.Length);
+                arguments = "\"" + arguments + "\"";
 
-                proc.StartInfo.Arguments = kill;
+                proc.StartInfo.Arguments = arguments;
             }
             else
             {
